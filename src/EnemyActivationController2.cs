@@ -77,6 +77,8 @@ public class EnemyActivationController2 : MonoBehaviour
 
 	public void nextWaveActivated ()
 	{
+		// The checkpoint of the destination just reached: a restart spawns there.
+		PlayerPrefs.SetInt ("UnlockCheckPoint" + MyGlobalVariables.currentLevel, currentWave - 1);
 		isPostionCovered = false;
 		gameManager.uiHandlerScript.SetControls (true);
 		StartCoroutine (ActivateEnemies ());

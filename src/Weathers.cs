@@ -1,0 +1,7 @@
+public enum Weathers
+{
+	RainWithRainbow,
+	Snow,
+	RainWithThunder,
+	Thunder
+}
