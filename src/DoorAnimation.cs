@@ -11,6 +11,7 @@ public class DoorAnimation : MonoBehaviour
 	{
 		// Doors may open at start; otherwise the first Player entering the trigger opens them.
 		if (openDoors) {
+			once = true;
 			OpenTheDoors ();		
 		}
 	}

@@ -109,9 +109,9 @@ public class GameManager : MonoBehaviour
 
 	void LateUpdate ()
 	{
-		// Reaching within 5 units of the wave destination ends the walk and resumes enemy release;
-		// otherwise the player keeps facing it.
-		if (currentDestination != null && Vector3.Distance (fpsPlayer.transform.localPosition, currentDestination.localPosition) <= 5) {
+		// Once the wave is cleared, reaching within 5 units of its destination ends the walk and
+		// resumes enemy release; otherwise the player keeps facing it.
+		if (currentDestination != null && !isEnemiesWaveReleased && Vector3.Distance (fpsPlayer.transform.localPosition, currentDestination.localPosition) <= 5) {
 			currentDestination = null;
 			fpsPlayer.GetComponent<InputControl> ().sprintState ("Up");	
 			uiHandlerScript.goToNextPosition.SetActive (false);
@@ -126,7 +126,7 @@ public class GameManager : MonoBehaviour
 			}
 
 			fpsPlayer.GetComponent<InputControl> ().sprintState ("Up");
-		} else if (currentDestination != null) {
+		} else if (currentDestination != null && !isEnemiesWaveReleased) {
 			fpsPlayer.transform.LookAt (currentDestination);
 		}
 

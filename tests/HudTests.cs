@@ -19,6 +19,9 @@ public class HudTests
 		Play.Level (0);
 		Play.Run ("click UIHandler SetControls true");
 		Assert.Equal ("1,2,3,9,10,11", Play.Controls ());
+		Play.Run ("click UIHandler HideBasicControls true");
+		Assert.Equal ("0,1,2,3,6,9,10,11", Play.Controls ());
+		Play.Run ("click UIHandler SetControls true");
 		Play.Run ("click UIHandler switchControls", "click UIHandler SetControls false");
 		Assert.True (MyGlobalVariables.Is3rdPerson ());
 		Assert.Equal ("1,2,3,9,10,11", Play.Controls ());

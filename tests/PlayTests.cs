@@ -104,7 +104,7 @@ public class PlayTests
 		Play.Run ("wait 1.1");
 		Assert.True (Play.Shown ("Enemy1"));
 		Assert.False (Play.Shown ("Enemy2"));
-		Play.Run ("wait 6", "hit Enemy1 100", "hit Enemy2 100");
+		Play.Run ("wait 6", "hit Enemy1 100", "hit Enemy2 100", "go Destination1", "wait 2.1");
 		Assert.False (Play.Shown ("Enemy4"));
 		Assert.False (Play.Shown ("GoToNextPosition"));
 		Play.Run ("hit Enemy3 100");

@@ -162,7 +162,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
 			if (MyGlobalVariables.currentLevel > 5) {
 				fpControls [14].SetActive (val);
 			}
-			if (MyGlobalVariables.currentLevel >= 10 || MyGlobalVariables.currentLevel <= 11 || MyGlobalVariables.currentLevel <= 14) {
+			if (MyGlobalVariables.currentLevel >= 10 && MyGlobalVariables.currentLevel <= 14) {
 				fpControls [4].SetActive (val);
 			}
 			// Control 6 is always shown here, whatever val is.
