@@ -16,7 +16,7 @@ public class DrownEffect : MonoBehaviour
 				gameManager.LevelFailHandler ();
 				// After the fail dialogue is requested, the fade loads a level and the player
 				// controller is switched off.
-				Transform levelLoader = Instantiate (gameManager.levelLoadFadeObj) as Transform;
+				Transform levelLoader = Instantiate (gameManager.levelLoadFadeObj);
 				levelLoader.GetComponent<LevelLoadFade> ().FadeAndLoadLevel (Color.black, 100, true);
 				gameManager.TurnOffRelatedController ();
 			}
