@@ -142,13 +142,11 @@ public class GameManager : MonoBehaviour
 			weathterIndex == (int)Weathers.RainWithThunder || weathterIndex == (int)Weathers.Thunder) {
 			RenderSettings.skybox = rainAndSnowMat;
 
-			Color dayColor = new Color (0.5058824f, 0.4705882f, 0.4078431f);
-			RenderSettings.ambientLight = dayColor;
+			RenderSettings.ambientLight = new Color (0.5058824f, 0.4705882f, 0.4078431f);
 		} else {
 			RenderSettings.skybox = dayMat;
 
-			Color weatherColor = new Color (0.8941177f, 0.8313726f, 0.7176471f);
-			RenderSettings.ambientLight = weatherColor;
+			RenderSettings.ambientLight = new Color (0.8941177f, 0.8313726f, 0.7176471f);
 		}
 	}
 
