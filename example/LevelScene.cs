@@ -1,5 +1,5 @@
-// The start's part of the host: the level scene (scene 2) built as Unity would load it, with every
-// object the game's jobs need, each under a name of its own.
+// The level scene (scene 2), built as Unity would load it, with every object the game's scripts
+// use, each under a name of its own.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
